@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+/// <summary>
+/// Button handler that quits the application.
+/// </summary>
+public class QuitGame : MonoBehaviour {
+	
+	public void Quit()
+    {
+        Application.Quit();
+    }
+}
