@@ -55,7 +55,7 @@ namespace UnityEngine
             if (down)
             {
                 pressed = Objects.FirstOrDefault(o => o.activeInHierarchy && o.GetComponent<Collider2D>()?.OverlapPoint(mouse) == true);
-                Message(pressed, "OnMouseDown");
+                if (pressed != null) Message(pressed, "OnMouseDown");
             }
             if (up && pressed != null)
             {
@@ -99,7 +99,7 @@ namespace UnityEngine
 
         private static void Message(GameObject gameObject, string message)
         {
-            foreach (var behaviour in gameObject?.components.OfType<MonoBehaviour>() ?? Enumerable.Empty<MonoBehaviour>())
+            foreach (var behaviour in gameObject.components.OfType<MonoBehaviour>())
                 Send(behaviour, message);
         }
 
