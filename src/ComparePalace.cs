@@ -78,10 +78,10 @@ public class ComparePalace : MonoBehaviour
         int modelWidthActive = j - i + 1;
         int x = 0;
         int y = 0;
-        bool foundColumnWithoutMismatch = false;
+        bool foundMismatch = false;
         for (x = 0; x < boardWidth - modelWidthActive + 1; x++)
         {
-            foundColumnWithoutMismatch = false;
+            foundMismatch = false;
             for (y = 0; y < modelWidthActive; y++)
             {
                 for (k = 0; k < modelHeight; k++)
@@ -90,16 +90,14 @@ public class ComparePalace : MonoBehaviour
                     // beside the pattern inside the slice cause a mismatch.
                     if (board[x + y, k] != model[i + y, k])
                     {
-                        foundColumnWithoutMismatch = true;
+                        foundMismatch = true;
                         break;
                     }
                 }
-                if (foundColumnWithoutMismatch) break;
+                if (foundMismatch) break;
             }
 
-            // Despite its name, the flag is set on a mismatch, so false here means the whole slice
-            // matched.
-            if (!foundColumnWithoutMismatch)
+            if (!foundMismatch)
                 return true;
         }
 
