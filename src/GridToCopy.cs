@@ -14,7 +14,7 @@ public class GridToCopy : MonoBehaviour
     public Sprite NoShapeSprite;
     public Sprite QuestionSprite;
     public SpriteRenderer CubeToCopyObject;
-    private SpriteRenderer[,] dropCubes;
+    private SpriteRenderer[,] cubesToCopy;
     /// <summary>
     /// Each entry lists columns separated by "-"; each column is comma-separated shape values
     /// starting from the bottom row.
@@ -25,15 +25,15 @@ public class GridToCopy : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        dropCubes = new SpriteRenderer[Width, Height];
+        cubesToCopy = new SpriteRenderer[Width, Height];
 
         for (int x = 0; x < Width; x++)
         {
             for (int y = 0; y < Height; y++)
             {
-                dropCubes[x, y] = Instantiate(CubeToCopyObject);
-                dropCubes[x, y].transform.SetParent(transform, false);
-                dropCubes[x, y].transform.localPosition = new Vector3(x, y);
+                cubesToCopy[x, y] = Instantiate(CubeToCopyObject);
+                cubesToCopy[x, y].transform.SetParent(transform, false);
+                cubesToCopy[x, y].transform.localPosition = new Vector3(x, y);
             }
         }
 
@@ -47,7 +47,7 @@ public class GridToCopy : MonoBehaviour
         for (int x = 0; x < Width; x++)
         {
             for (int y = 0; y < Height; y++)
-                dropCubes[x, y].sprite = ShapesSprites[(int)currentCastle[x, y]];
+                cubesToCopy[x, y].sprite = ShapesSprites[(int)currentCastle[x, y]];
         }
     }
 
@@ -59,17 +59,17 @@ public class GridToCopy : MonoBehaviour
     private ShapesEnum[,] ParseCastle(string castle)
     {
         var columns = castle.Split(new[] { '-' }, System.StringSplitOptions.RemoveEmptyEntries);
-        var CurrentCastleParsed = new ShapesEnum[Width, Height];
+        var parsedCastle = new ShapesEnum[Width, Height];
         for (int col = 0; col < columns.Length; col++)
         {
-            var splittedRow = columns[col].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            var rows = columns[col].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 
-            for (int row = 0; row < splittedRow.Length; row++)
+            for (int row = 0; row < rows.Length; row++)
             {
-                CurrentCastleParsed[col, row] = (ShapesEnum)int.Parse(splittedRow[row]);
+                parsedCastle[col, row] = (ShapesEnum)int.Parse(rows[row]);
             }
         }
-        return CurrentCastleParsed;
+        return parsedCastle;
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ public class GridToCopy : MonoBehaviour
     public void HideAll()
     {
         var list = GetAllFilledPairs();
-        list.ForEach((pair) => dropCubes[pair.x, pair.y].sprite = QuestionSprite);
+        list.ForEach((pair) => cubesToCopy[pair.x, pair.y].sprite = QuestionSprite);
     }
 
     public void HideSome()
@@ -107,7 +107,7 @@ public class GridToCopy : MonoBehaviour
 
         // Integer division hides half the shapes rounded down, so a castle with one shape hides
         // nothing.
-        list.OrderBy((pair) => pair.rand).Take(list.Count / 2).ToList().ForEach((pair) => dropCubes[pair.x, pair.y].sprite = QuestionSprite);
+        list.OrderBy((pair) => pair.rand).Take(list.Count / 2).ToList().ForEach((pair) => cubesToCopy[pair.x, pair.y].sprite = QuestionSprite);
     }
 
     public class Pair
