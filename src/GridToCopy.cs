@@ -97,8 +97,7 @@ public class GridToCopy : MonoBehaviour
     /// </summary>
     public void HideAll()
     {
-        var list = GetAllFilledPairs();
-        list.ForEach((pair) => cubesToCopy[pair.x, pair.y].sprite = QuestionSprite);
+        GetAllFilledPairs().ForEach((pair) => cubesToCopy[pair.x, pair.y].sprite = QuestionSprite);
     }
 
     public void HideSome()
