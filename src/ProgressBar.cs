@@ -30,8 +30,8 @@ public class ProgressBar : MonoBehaviour
             ActiveTime -= Time.deltaTime;
         }
 
-        // t runs from 1 down to 0; a negative t pushes both the fill and the anchors below 0, and
-        // the water strip keeps a fixed width of 0.02.
+        // t runs from 1 down to 0; Lerp clamps it, so a negative t leaves the fill at 0, and the
+        // water strip keeps a fixed width of 0.02.
         float t = ActiveTime / MaxTime;
         progressImage.fillAmount = Mathf.Lerp(0, 1, t);
 
